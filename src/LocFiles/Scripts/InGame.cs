@@ -99,6 +99,7 @@ public class InGame : MonoBehaviour
     {
         GoogleMobileAdsDemoScript.bannerView.Hide();
         StarResp = false;
+        lastUpdate = Time.time;
         Player = GameObject.Find("Player");
         PlayerT = Player.transform;
         Lvl1Player = GameObject.Find("Lvl1Player");
