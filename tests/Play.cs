@@ -34,9 +34,13 @@ static class Play
 	public static string Do(params string[] commands) => string.Concat(commands.Select(Game.Do));
 
 	// From a first start with English chosen, through the menu into a level (1 to 4 opened as needed).
-	public static string Enter(int level, int seed = 1)
+	public static string Enter(int level, int seed = 1, Action prefs = null)
 	{
-		Start(seed, prefs: () => PlayerPrefs.SetFloat("levelOpened", Math.Max(level - 1, 0)));
+		Start(seed, prefs: () =>
+		{
+			PlayerPrefs.SetFloat("levelOpened", Math.Max(level - 1, 0));
+			prefs?.Invoke();
+		});
 		Do("tap 400 150", "tap 400 240");
 		string[] choice = { "tap 400 150", "tap 50 150", "tap 50 350", "tap 300 150", "tap 300 350", "tap 400 380" };
 		if (level >= 1 && level <= 4)
@@ -46,6 +50,20 @@ static class Play
 	}
 
 	public static GameObject Find(string name) => GameObject.Find(name);
+
+	public static Transform[] Ducks(int level)
+	{
+		Transform parent = Find("Level_" + level).transform;
+		return Enumerable.Range(0, parent.childCount).Select(parent.GetChild).Where(t => t.name == "Duck").ToArray();
+	}
+
+	// The small camera looks at a point one unit above the target.
+	public static void AssertLooksAt(Transform target)
+	{
+		Transform camera = Find("SmallCam").transform;
+		Vector3 to = target.position + new Vector3(0, 1, 0) - camera.position;
+		Assert.InRange(Vector3.Distance(camera.TransformDirection(Vector3.forward), to * (1 / to.magnitude)), 0, 0.05f);
+	}
 
 	// Waits, a second at a time, until the condition holds (at most the given seconds); what was shown meanwhile.
 	public static string WaitUntil(Func<bool> condition, int seconds = 60)
