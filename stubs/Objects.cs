@@ -177,8 +177,6 @@ namespace UnityEngine
 
 		public Transform GetChild(int index) => children[index];
 
-		public int childCount => children.Count;
-
 		public Vector3 position
 		{
 			get => parent == null ? localPosition : parent.position + parent.rotation * localPosition;

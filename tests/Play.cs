@@ -54,7 +54,7 @@ static class Play
 	public static Transform[] Ducks(int level)
 	{
 		Transform parent = Find("Level_" + level).transform;
-		return Enumerable.Range(0, parent.childCount).Select(parent.GetChild).Where(t => t.name == "Duck").ToArray();
+		return Engine.objects.Where(o => o.transform.parent == parent && o.name == "Duck").Select(o => o.transform).ToArray();
 	}
 
 	// The small camera looks at a point one unit above the target.
