@@ -85,7 +85,7 @@ namespace UnityEngine
 			{
 				foreach (Component component in o.components.ToArray())
 				{
-					if (component is MonoBehaviour script && script.enabled && !o.destroyed && o.activeInHierarchy)
+					if (component is MonoBehaviour script && script.enabled && o.activeInHierarchy)
 						yield return script;
 				}
 			}
