@@ -14,8 +14,4 @@ public class Sky : MonoBehaviour
     {
         overSky.Rotate(0f, 0f, 0.01f);
     }
-
-    public virtual void Main()
-    {
-    }
 }

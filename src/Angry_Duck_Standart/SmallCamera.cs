@@ -102,8 +102,4 @@ public class SmallCamera : MonoBehaviour
     {
         this.camTarget = CamTarget;
     }
-
-    public virtual void Main()
-    {
-    }
 }

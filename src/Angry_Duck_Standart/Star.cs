@@ -17,8 +17,4 @@ public class Star : MonoBehaviour
     {
         StarT.Rotate(0f, 0f, 0.3f);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -73,8 +73,4 @@ public class SwimmigBread : MonoBehaviour
         closestDuck.SendMessageUpwards("DFeed", BreadT, SendMessageOptions.DontRequireReceiver);
         SmallCam.SendMessageUpwards("NewTarget", closestDuckT, SendMessageOptions.DontRequireReceiver);
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -143,8 +143,4 @@ public class Throw : MonoBehaviour
             Nar_7.SetActive(true);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -49,8 +49,4 @@ public class Quack : MonoBehaviour
             break;
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }
