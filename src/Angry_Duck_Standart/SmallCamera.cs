@@ -70,11 +70,11 @@ public class SmallCamera : MonoBehaviour
         {
             if (!CamOff)
             {
-                ((Behaviour)SmallCamC).enabled = true;
+                SmallCamC.enabled = true;
             }
             if (CamOff == true)
             {
-                ((Behaviour)SmallCamC).enabled = false;
+                SmallCamC.enabled = false;
             }
         }
         if (Har.GameState == 1)

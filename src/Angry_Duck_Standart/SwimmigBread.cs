@@ -58,14 +58,12 @@ public class SwimmigBread : MonoBehaviour
             return;
         }
         findCloser = false;
-        int i = 0;
-        GameObject[] ducks = allDucks;
-        for (int count = ducks.Length; i < count; i++)
+        for (int i = 0; i < allDucks.Length; i++)
         {
-            float sqrMagnitude = (ducks[i].transform.position - position).sqrMagnitude;
-            if (!(sqrMagnitude >= distance))
+            float sqrMagnitude = (allDucks[i].transform.position - position).sqrMagnitude;
+            if (sqrMagnitude < distance)
             {
-                closestDuck = ducks[i];
+                closestDuck = allDucks[i];
                 distance = sqrMagnitude;
                 closestDuckT = closestDuck.transform;
             }

@@ -112,21 +112,21 @@ public class InGame : MonoBehaviour
         Lvl4PlayerT = Lvl4Player.transform;
         Lvl5Player = GameObject.Find("Lvl5Player");
         Lvl5PlayerT = Lvl5Player.transform;
-        OkayIn = new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.8f, (float)Screen.width * 0.6f, (float)Screen.height * 0.2f);
-        PointsLvl = new Rect((float)Screen.width * 0.7f, (float)Screen.height * 0.01f, (float)Screen.width * 0.25f, (float)Screen.height * 0.1f);
-        TimeLvl = new Rect((float)Screen.width * 0.7f, (float)Screen.height * 0.11f, (float)Screen.width * 0.25f, (float)Screen.height * 0.1f);
-        SecondCamR = new Rect((float)0, (float)0, (float)Screen.height * 0.59f, (float)Screen.height * 0.59f);
-        MessegeR = new Rect((float)0, (float)Screen.height * 0.45f, (float)Screen.height * 0.43f, (float)Screen.height * 0.1f);
-        UpperMSG = new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.15f, (float)Screen.width * 0.6f, (float)Screen.height * 0.2f);
-        SmallStar5lvl = new Rect((float)Screen.width * 0.65f, (float)Screen.height * 0.01f, (float)Screen.width * 0.05f, (float)Screen.width * 0.05f);
-        StarsCollL5 = new Rect((float)Screen.width * 0.45f, (float)Screen.height * 0.45f, (float)Screen.width * 0.05f, (float)Screen.width * 0.05f);
-        StarsCollL5N = new Rect((float)Screen.width * 0.5f, (float)Screen.height * 0.45f, (float)Screen.width * 0.1f, (float)Screen.width * 0.05f);
-        TopScoreMsgL5 = new Rect((float)Screen.width * 0.3f, (float)Screen.height * 0.55f, (float)Screen.width * 0.4f, (float)Screen.width * 0.05f);
-        Star1 = new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.36f, (float)Screen.width * 0.2f, (float)Screen.width * 0.2f);
-        Star2 = new Rect((float)Screen.width * 0.4f, (float)Screen.height * 0.36f, (float)Screen.width * 0.2f, (float)Screen.width * 0.2f);
-        Star3 = new Rect((float)Screen.width * 0.6f, (float)Screen.height * 0.36f, (float)Screen.width * 0.2f, (float)Screen.width * 0.2f);
-        PlatButtonIn.fontSize = (int)((float)Screen.height * 0.15f);
-        BWButtonIn.fontSize = (int)((float)Screen.height * 0.09f);
+        OkayIn = new Rect(Screen.width * 0.2f, Screen.height * 0.8f, Screen.width * 0.6f, Screen.height * 0.2f);
+        PointsLvl = new Rect(Screen.width * 0.7f, Screen.height * 0.01f, Screen.width * 0.25f, Screen.height * 0.1f);
+        TimeLvl = new Rect(Screen.width * 0.7f, Screen.height * 0.11f, Screen.width * 0.25f, Screen.height * 0.1f);
+        SecondCamR = new Rect(0f, 0f, Screen.height * 0.59f, Screen.height * 0.59f);
+        MessegeR = new Rect(0f, Screen.height * 0.45f, Screen.height * 0.43f, Screen.height * 0.1f);
+        UpperMSG = new Rect(Screen.width * 0.2f, Screen.height * 0.15f, Screen.width * 0.6f, Screen.height * 0.2f);
+        SmallStar5lvl = new Rect(Screen.width * 0.65f, Screen.height * 0.01f, Screen.width * 0.05f, Screen.width * 0.05f);
+        StarsCollL5 = new Rect(Screen.width * 0.45f, Screen.height * 0.45f, Screen.width * 0.05f, Screen.width * 0.05f);
+        StarsCollL5N = new Rect(Screen.width * 0.5f, Screen.height * 0.45f, Screen.width * 0.1f, Screen.width * 0.05f);
+        TopScoreMsgL5 = new Rect(Screen.width * 0.3f, Screen.height * 0.55f, Screen.width * 0.4f, Screen.width * 0.05f);
+        Star1 = new Rect(Screen.width * 0.2f, Screen.height * 0.36f, Screen.width * 0.2f, Screen.width * 0.2f);
+        Star2 = new Rect(Screen.width * 0.4f, Screen.height * 0.36f, Screen.width * 0.2f, Screen.width * 0.2f);
+        Star3 = new Rect(Screen.width * 0.6f, Screen.height * 0.36f, Screen.width * 0.2f, Screen.width * 0.2f);
+        PlatButtonIn.fontSize = (int)(Screen.height * 0.15f);
+        BWButtonIn.fontSize = (int)(Screen.height * 0.09f);
         Lvl0O = GameObject.Find("Level_0");
         if (Har.currentLvl == 0)
         {
@@ -223,13 +223,13 @@ public class InGame : MonoBehaviour
             StarResp = true;
             Sx = UnityEngine.Random.Range(-7.7f, 50.1f);
             Sz = UnityEngine.Random.Range(-1054.9f, -1083.47f);
-            Instantiate(StarO, new Vector3(Sx, (float)-7.5, Sz), new Quaternion((float)0, (float)0, (float)0, (float)0));
+            Instantiate(StarO, new Vector3(Sx, -7.5f, Sz), new Quaternion(0f, 0f, 0f, 0f));
         }
         if (Har.currentLvl == 5)
         {
             if (Har.currentTime > 0)
             {
-                if (!(Time.time - lastUpdate < (float)1))
+                if (Time.time - lastUpdate >= 1f)
                 {
                     Har.currentTime--;
                     lastUpdate = Time.time;
@@ -243,7 +243,6 @@ public class InGame : MonoBehaviour
     }
     public virtual void OnGUI()
     {
-        bool flag = true;
         if (Har.GameState == 0)
         {
             if (Har.currentLvl != 5)
@@ -280,7 +279,7 @@ public class InGame : MonoBehaviour
             {
                 GUI.DrawTexture(SecondCamR, TButtonIn);
             }
-            if (!string.Equals(messD, " ") && TimerOn == flag)
+            if (!string.Equals(messD, " ") && TimerOn)
             {
                 messT = 300;
                 TimerOn = false;
@@ -319,7 +318,7 @@ public class InGame : MonoBehaviour
                 }
                 if (Har.CurLStar > Har.MaxLStar)
                 {
-                    PlayerPrefs.SetFloat("MaxLStar", (float)Har.CurLStar);
+                    PlayerPrefs.SetFloat("MaxLStar", Har.CurLStar);
                     if (GUI.Button(TopScoreMsgL5, Har.TopScoreL5, BWButtonIn))
                     {
                     }
@@ -332,19 +331,19 @@ public class InGame : MonoBehaviour
                     if (Har.currentLvl != 5 && Har.currentLvl > Har.levelOpened)
                     {
                         Har.levelOpened = Har.currentLvl;
-                        PlayerPrefs.SetFloat("levelOpened", (float)Har.levelOpened);
+                        PlayerPrefs.SetFloat("levelOpened", Har.levelOpened);
                     }
                     if (Har.currentLvl == 1)
                     {
                         if (Har.L2Score < Har.currentPoints)
                         {
                             Har.L2Score = Har.currentPoints;
-                            PlayerPrefs.SetFloat("L2Score", (float)Har.L2Score);
+                            PlayerPrefs.SetFloat("L2Score", Har.L2Score);
                         }
                         if (Har.CurLStar > Har.L2Star)
                         {
                             Har.L2Star = Har.CurLStar;
-                            PlayerPrefs.SetFloat("L2Star", (float)Har.L2Star);
+                            PlayerPrefs.SetFloat("L2Star", Har.L2Star);
                         }
                     }
                     if (Har.currentLvl == 2)
@@ -352,12 +351,12 @@ public class InGame : MonoBehaviour
                         if (Har.L3Score < Har.currentPoints)
                         {
                             Har.L3Score = Har.currentPoints;
-                            PlayerPrefs.SetFloat("L3Score", (float)Har.L3Score);
+                            PlayerPrefs.SetFloat("L3Score", Har.L3Score);
                         }
                         if (Har.CurLStar > Har.L3Star)
                         {
                             Har.L3Star = Har.CurLStar;
-                            PlayerPrefs.SetFloat("L3Star", (float)Har.L3Star);
+                            PlayerPrefs.SetFloat("L3Star", Har.L3Star);
                         }
                     }
                     if (Har.currentLvl == 3)
@@ -365,12 +364,12 @@ public class InGame : MonoBehaviour
                         if (Har.L4Score < Har.currentPoints)
                         {
                             Har.L4Score = Har.currentPoints;
-                            PlayerPrefs.SetFloat("L4Score", (float)Har.L4Score);
+                            PlayerPrefs.SetFloat("L4Score", Har.L4Score);
                         }
                         if (Har.CurLStar > Har.L4Star)
                         {
                             Har.L4Star = Har.CurLStar;
-                            PlayerPrefs.SetFloat("L4Star", (float)Har.L4Star);
+                            PlayerPrefs.SetFloat("L4Star", Har.L4Star);
                         }
                     }
                     if (Har.currentLvl == 4)
@@ -378,12 +377,12 @@ public class InGame : MonoBehaviour
                         if (Har.L5Score < Har.currentPoints)
                         {
                             Har.L5Score = Har.currentPoints;
-                            PlayerPrefs.SetFloat("L5Score", (float)Har.L5Score);
+                            PlayerPrefs.SetFloat("L5Score", Har.L5Score);
                         }
                         if (Har.CurLStar > Har.L5Star)
                         {
                             Har.L5Star = Har.CurLStar;
-                            PlayerPrefs.SetFloat("L5Star", (float)Har.L5Star);
+                            PlayerPrefs.SetFloat("L5Star", Har.L5Star);
                         }
                     }
                     Application.LoadLevel("Men");
@@ -396,7 +395,7 @@ public class InGame : MonoBehaviour
                     if (Har.L1Score < Har.currentPoints)
                     {
                         Har.L1Score = Har.currentPoints;
-                        PlayerPrefs.SetFloat("L1Score", (float)Har.L1Score);
+                        PlayerPrefs.SetFloat("L1Score", Har.L1Score);
                     }
                     Application.LoadLevel("Men");
                 }

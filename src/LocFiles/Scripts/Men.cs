@@ -52,20 +52,20 @@ public class Men : MonoBehaviour
     public virtual void Start()
     {
         MenState = 0;
-        PlatB = new Rect((float)Screen.width * 0.35f, (float)Screen.height * 0.4f, (float)Screen.width * 0.3f, (float)Screen.height * 0.2f);
-        Lvl1B = new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.25f, (float)Screen.width * 0.6f, (float)Screen.height * 0.2f);
-        Lvl2B = new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.48f, (float)Screen.width * 0.6f, (float)Screen.height * 0.2f);
-        StarHuntB = new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.71f, (float)Screen.width * 0.6f, (float)Screen.height * 0.2f);
-        Okay = new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.8f, (float)Screen.width * 0.6f, (float)Screen.height * 0.2f);
-        PreLvlTextR = new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.1f, (float)Screen.width * 0.8f, (float)Screen.height * 0.5f);
-        TopScoreMsg = new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.6f, (float)Screen.width * 0.8f, (float)Screen.height * 0.1f);
-        DuckR = new Rect((float)Screen.width * 0.7f, (float)0, (float)Screen.width * 0.3f, (float)(Screen.height * 1));
-        ExitB = new Rect((float)Screen.width * 0.6f, (float)Screen.height * 0.8f, (float)Screen.width * 0.2f, (float)Screen.height * 0.2f);
-        YesB = new Rect((float)Screen.width * 0.2f, (float)Screen.height * 0.8f, (float)Screen.width * 0.2f, (float)Screen.height * 0.2f);
-        CannonB = new Rect((float)Screen.width * 0.1f, (float)Screen.height * 0.2f, (float)Screen.height * 0.6f, (float)Screen.height * 0.6f);
-        CannonMsgB = new Rect((float)Screen.width * 0.5f, (float)Screen.height * 0.2f, (float)Screen.width * 0.5f, (float)Screen.height * 0.6f);
-        PlatButton.fontSize = (int)((float)Screen.height * 0.15f);
-        BWButtonIn.fontSize = (int)((float)Screen.height * 0.09f);
+        PlatB = new Rect(Screen.width * 0.35f, Screen.height * 0.4f, Screen.width * 0.3f, Screen.height * 0.2f);
+        Lvl1B = new Rect(Screen.width * 0.2f, Screen.height * 0.25f, Screen.width * 0.6f, Screen.height * 0.2f);
+        Lvl2B = new Rect(Screen.width * 0.2f, Screen.height * 0.48f, Screen.width * 0.6f, Screen.height * 0.2f);
+        StarHuntB = new Rect(Screen.width * 0.2f, Screen.height * 0.71f, Screen.width * 0.6f, Screen.height * 0.2f);
+        Okay = new Rect(Screen.width * 0.2f, Screen.height * 0.8f, Screen.width * 0.6f, Screen.height * 0.2f);
+        PreLvlTextR = new Rect(Screen.width * 0.1f, Screen.height * 0.1f, Screen.width * 0.8f, Screen.height * 0.5f);
+        TopScoreMsg = new Rect(Screen.width * 0.1f, Screen.height * 0.6f, Screen.width * 0.8f, Screen.height * 0.1f);
+        DuckR = new Rect(Screen.width * 0.7f, 0f, Screen.width * 0.3f, Screen.height);
+        ExitB = new Rect(Screen.width * 0.6f, Screen.height * 0.8f, Screen.width * 0.2f, Screen.height * 0.2f);
+        YesB = new Rect(Screen.width * 0.2f, Screen.height * 0.8f, Screen.width * 0.2f, Screen.height * 0.2f);
+        CannonB = new Rect(Screen.width * 0.1f, Screen.height * 0.2f, Screen.height * 0.6f, Screen.height * 0.6f);
+        CannonMsgB = new Rect(Screen.width * 0.5f, Screen.height * 0.2f, Screen.width * 0.5f, Screen.height * 0.6f);
+        PlatButton.fontSize = (int)(Screen.height * 0.15f);
+        BWButtonIn.fontSize = (int)(Screen.height * 0.09f);
         Har.levelOpened = (int)PlayerPrefs.GetFloat("levelOpened");
         Har.CurLang = (int)PlayerPrefs.GetFloat("CurLang");
         Har.LangChoisen = (int)PlayerPrefs.GetFloat("LangChoisen");
@@ -124,15 +124,15 @@ public class Men : MonoBehaviour
             {
                 Har.CurLang = 0;
                 MenState = 0;
-                PlayerPrefs.SetFloat("LangChoisen", (float)1);
-                PlayerPrefs.SetFloat("CurLang", (float)Har.CurLang);
+                PlayerPrefs.SetFloat("LangChoisen", 1f);
+                PlayerPrefs.SetFloat("CurLang", Har.CurLang);
             }
             if (GUI.Button(Lvl2B, Har.Rus, PlatButton))
             {
                 Har.CurLang = 1;
                 MenState = 0;
-                PlayerPrefs.SetFloat("LangChoisen", (float)1);
-                PlayerPrefs.SetFloat("CurLang", (float)Har.CurLang);
+                PlayerPrefs.SetFloat("LangChoisen", 1f);
+                PlayerPrefs.SetFloat("CurLang", Har.CurLang);
             }
         }
         if (MenState == 1000)
@@ -209,82 +209,82 @@ public class Men : MonoBehaviour
         {
             if (Har.levelOpened > -1)
             {
-                if (GUI.Button(new Rect((float)Screen.width * 0.02f, (float)Screen.height * 0.2f, (float)Screen.width * 0.2f, (float)Screen.width * 0.2f), DuckPic, EmptyButton))
+                if (GUI.Button(new Rect(Screen.width * 0.02f, Screen.height * 0.2f, Screen.width * 0.2f, Screen.width * 0.2f), DuckPic, EmptyButton))
                 {
                     Har.currentLvl = 1;
                     MenState = 11;
                 }
                 if (Har.L2Star > 0)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.17f, (float)Screen.height * 0.2f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.17f, Screen.height * 0.2f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
                 if (Har.L2Star > 1)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.17f, (float)Screen.height * 0.3f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.17f, Screen.height * 0.3f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
                 if (Har.L2Star > 2)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.17f, (float)Screen.height * 0.4f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.17f, Screen.height * 0.4f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
             }
             if (Har.levelOpened > 0)
             {
-                if (GUI.Button(new Rect((float)Screen.width * 0.02f, (float)Screen.height * 0.6f, (float)Screen.width * 0.2f, (float)Screen.width * 0.2f), DuckPic, EmptyButton))
+                if (GUI.Button(new Rect(Screen.width * 0.02f, Screen.height * 0.6f, Screen.width * 0.2f, Screen.width * 0.2f), DuckPic, EmptyButton))
                 {
                     Har.currentLvl = 2;
                     MenState = 11;
                 }
                 if (Har.L3Star > 0)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.17f, (float)Screen.height * 0.6f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.17f, Screen.height * 0.6f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
                 if (Har.L3Star > 1)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.17f, (float)Screen.height * 0.7f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.17f, Screen.height * 0.7f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
                 if (Har.L3Star > 2)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.17f, (float)Screen.height * 0.8f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.17f, Screen.height * 0.8f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
             }
             if (Har.levelOpened > 1)
             {
-                if (GUI.Button(new Rect((float)Screen.width * 0.32f, (float)Screen.height * 0.2f, (float)Screen.width * 0.2f, (float)Screen.width * 0.2f), DuckPic, EmptyButton))
+                if (GUI.Button(new Rect(Screen.width * 0.32f, Screen.height * 0.2f, Screen.width * 0.2f, Screen.width * 0.2f), DuckPic, EmptyButton))
                 {
                     Har.currentLvl = 3;
                     MenState = 11;
                 }
                 if (Har.L4Star > 0)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.47f, (float)Screen.height * 0.2f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.47f, Screen.height * 0.2f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
                 if (Har.L4Star > 1)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.47f, (float)Screen.height * 0.3f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.47f, Screen.height * 0.3f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
                 if (Har.L4Star > 2)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.47f, (float)Screen.height * 0.4f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.47f, Screen.height * 0.4f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
             }
             if (Har.levelOpened > 2)
             {
-                if (GUI.Button(new Rect((float)Screen.width * 0.32f, (float)Screen.height * 0.6f, (float)Screen.width * 0.2f, (float)Screen.width * 0.2f), DuckPic, EmptyButton))
+                if (GUI.Button(new Rect(Screen.width * 0.32f, Screen.height * 0.6f, Screen.width * 0.2f, Screen.width * 0.2f), DuckPic, EmptyButton))
                 {
                     Har.currentLvl = 4;
                     MenState = 11;
                 }
                 if (Har.L5Star > 0)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.47f, (float)Screen.height * 0.6f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.47f, Screen.height * 0.6f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
                 if (Har.L5Star > 1)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.47f, (float)Screen.height * 0.7f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.47f, Screen.height * 0.7f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
                 if (Har.L5Star > 2)
                 {
-                    GUI.DrawTexture(new Rect((float)Screen.width * 0.47f, (float)Screen.height * 0.8f, (float)Screen.width * 0.07f, (float)Screen.width * 0.07f), StarPic);
+                    GUI.DrawTexture(new Rect(Screen.width * 0.47f, Screen.height * 0.8f, Screen.width * 0.07f, Screen.width * 0.07f), StarPic);
                 }
             }
         }

@@ -148,8 +148,6 @@ public class ArrowsJS : MonoBehaviour
 	
 	public void  OnGUI (){
 		
-		bool 	StillDraw	= true;
-			
 		if(Har.GameState==0){
 			
 			GUI.DrawTexture(ArrowLT, ArrowL);
@@ -157,7 +155,7 @@ public class ArrowsJS : MonoBehaviour
 			
 				if(SmallCamera.CamOff==false)
 					GUI.DrawTexture(SmallCamOnOff, ArrowL);
-				if(SmallCamera.CamOff==StillDraw)
+				if(SmallCamera.CamOff==true)
 					GUI.DrawTexture(SmallCamOnOff, ArrowR);
 			
 				GUI.DrawTexture(ArrowDT, ArrowD);
