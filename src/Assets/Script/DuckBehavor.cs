@@ -285,7 +285,7 @@ public class DuckBehavor : MonoBehaviour
 					
 					Destroy(FoodLocation.gameObject);
 					
-					Quack.a 					= true;
+					Quack.QuackB 					= true;
 					Har.currentPoints			+= 50;
 					
 					if(Har.currentLvl==0){

@@ -16,7 +16,7 @@ public class Quack : MonoBehaviour
     private int dalayQ;
 
     [NonSerialized]
-    public static bool a;
+    public static bool QuackB;
 
     public virtual void Start()
     {
@@ -32,12 +32,12 @@ public class Quack : MonoBehaviour
         {
             dalayQ--;
         }
-        if (!a || dalayQ != 0)
+        if (!QuackB || dalayQ != 0)
         {
             return;
         }
         dalayQ = 30;
-        a = false;
+        QuackB = false;
         random = UnityEngine.Random.Range(0, 3);
         switch (random)
         {

@@ -113,7 +113,7 @@ public class Men : MonoBehaviour
         }
         if (Input.GetKey(KeyCode.Space))
         {
-            Quack.a = true;
+            Quack.QuackB = true;
         }
     }
     public virtual void OnGUI()
@@ -172,7 +172,7 @@ public class Men : MonoBehaviour
             }
             if (GUI.Button(DuckR, string.Empty, EmptyButton))
             {
-                Quack.a = true;
+                Quack.QuackB = true;
             }
         }
         if (MenState == 1)
