@@ -105,7 +105,7 @@ public class Throw : MonoBehaviour
         {
             Har.currentPoints -= 150;
             ThrowB = false;
-            Intems = 7;
+            Intems = ItemsToThrow;
             Delay = DelayToNextThrow;
             Nar_1.SetActive(true);
             Nar_2.SetActive(true);
@@ -118,7 +118,7 @@ public class Throw : MonoBehaviour
         if (Har.currentLvl == 5)
         {
             ThrowB = false;
-            Intems = 7;
+            Intems = ItemsToThrow;
             Delay = DelayToNextThrow;
             Nar_1.SetActive(true);
             Nar_2.SetActive(true);
@@ -132,7 +132,7 @@ public class Throw : MonoBehaviour
         {
             Har.currentPoints -= 250;
             ThrowB = false;
-            Intems = 7;
+            Intems = ItemsToThrow;
             Delay = DelayToNextThrow;
             Nar_1.SetActive(true);
             Nar_2.SetActive(true);
