@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Duck house, levels 1 to 4 (job 12), and Star Hunt, level 5 (job 13).
+// Duck house, levels 1 to 4, and Star Hunt, level 5.
 public class LevelTests
 {
 	[Theory]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The menu "Men": jobs 1 to 6.
+// The menu "Men": the language, the modes, the Duck house levels, the quack, Escape and the banner.
 public class MenuTests
 {
 	[Fact]

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The play scene "Duck": aiming, throwing, bread, ducks, Free feeding, the play screen and the scenery (jobs 7 to 11, 14, 15).
+// The play scene "Duck": aiming, throwing, bread, ducks, Free feeding, the play screen and the scenery.
 public class PlayTests
 {
 	[Fact]
